@@ -117,7 +117,7 @@ public class UIController : MonoBehaviour {
         {
             _levelController.CountLevelsTime();
         }
-        else if (_levelController.currentLevel.mode == LevelMode.Timer)
+        else if (_levelController.currentLevel.mode == LevelMode.TimeTrial)
         {
             _levelController.levelsCountDownTime();
         }
@@ -153,7 +153,9 @@ public class UIController : MonoBehaviour {
     //*****gameControll
     public void OnCLickWatchVideo()
     {
-        
+        source.Play();
+        if (AddsManager.Instance)
+            AddsManager.Instance.ShowRewardedAd("revive", 0);
     }
 
     /// <summary>
@@ -162,6 +164,8 @@ public class UIController : MonoBehaviour {
     /// </summary>
     public void OnVideoComplete()
     {
+        // GameOver stopped time; the revived game runs again.
+        Time.timeScale = 1;
         gameOverDialog.SetActive(false);
         LevelsController.isGameOver = false;
 
@@ -175,7 +179,7 @@ public class UIController : MonoBehaviour {
             _levelController.CountLevelsTime();
         }
 
-        else if (_levelController.currentLevel.mode == LevelMode.Timer)
+        else if (_levelController.currentLevel.mode == LevelMode.TimeTrial)
         {
             // Stores the seconds already spent, then refills the timer to its full levelTime;
             // LevelComplete adds this back so reported time covers both runs. Example: levelTime
@@ -247,11 +251,18 @@ public class UIController : MonoBehaviour {
         PrefsManager.setTotalCash((timeReward + headShotReward) + savedFriendlyReward);
         PrefsManager.setLevelCompleteStatus(PrefsManager.getCurrentLevel(), PrefsManager.completed);
        
-        // Best time only improves downward; in Timer mode levelsTime is the time remaining, so the
-        // same comparison then records the smaller remainder.
-        if (PrefsManager.getLevelBestTime(PrefsManager.getCurrentLevel()) > _levelController.levelsTime)
+        // Timer mode counts down, so used time is levelTime minus remaining plus any time spent
+        // before a video revive.
+        int usedTime = _levelController.levelsTime;
+        if (_levelController.currentLevel.mode == LevelMode.TimeTrial)
         {
-            PrefsManager.setLevelBestTime(PrefsManager.getCurrentLevel(), _levelController.levelsTime);
+            usedTime = _levelController.currentLevel.levelTime - _levelController.levelsTime + timeUsedBeforeVideo;
+        }
+        // Best time is the fewest seconds used; 0 means the level was never won.
+        int bestTime = PrefsManager.getLevelBestTime(PrefsManager.getCurrentLevel());
+        if (bestTime == 0 || bestTime > usedTime)
+        {
+            PrefsManager.setLevelBestTime(PrefsManager.getCurrentLevel(), usedTime);
         }
 
         if (PrefsManager.getLevelsStars(PrefsManager.getCurrentLevel()) < _levelController.levelsStar)
@@ -259,16 +270,7 @@ public class UIController : MonoBehaviour {
             PrefsManager.setLevelsStars(PrefsManager.getCurrentLevel(), _levelController.levelsStar);
         }
 
-        if (_levelController.currentLevel.mode == LevelMode.FreeTime)
-        {
-            usedTimeText.text = _levelController.levelsTime + " sec";
-        }
-        else if (_levelController.currentLevel.mode == LevelMode.Timer)
-        {
-            // Timer mode counts down, so used time is levelTime minus remaining plus any time
-            // spent before a video revive.
-            usedTimeText.text = _levelController.currentLevel.levelTime - _levelController.levelsTime + timeUsedBeforeVideo + " sec";
-        }
+        usedTimeText.text = usedTime + " sec";
 
         headshotText.text = _levelController.levelsHeadshot.ToString();
         CashText.text = (timeReward + headShotReward + savedFriendlyReward).ToString();

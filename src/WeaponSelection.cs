@@ -113,6 +113,8 @@ public class WeaponSelection : MonoBehaviour
         selectedSecondary.updateGunStatus(PrefsManager.getSelectedSecondary(), false);
 
         grenadeAmountText.text = PrefsManager.getGrenadesAmount().ToString();
+        // The arrows move from the gun shown.
+        gunIndex = PrefsManager.getSelectedGun();
         // Cleared after the first menu setup so later code can tell the first load from a return.
         isStartGame = false;
     }
@@ -336,6 +338,10 @@ public class WeaponSelection : MonoBehaviour
 
     public void ShowRewardedAd()
     {
+        if (AddsManager.Instance)
+        {
+            AddsManager.Instance.ShowRewardedAd("cash", 250);
+        }
     }
 
    
