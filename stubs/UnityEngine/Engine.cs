@@ -77,6 +77,7 @@ namespace UnityEngine {
 
 		static void Resume (bool endOfFrame) {
 			foreach (Call c in pending.ToArray ()) {
+				// The others wait for a later frame than the one they were set in, and for their time.
 				if (c.atEndOfFrame != endOfFrame || !endOfFrame && (c.frame == frameCount || now + 1e-6 < c.due)) {
 					continue;
 				}

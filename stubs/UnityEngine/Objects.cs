@@ -29,7 +29,7 @@ namespace UnityEngine {
 		public static Object FindObjectOfType (Type type) {
 			foreach (GameObject go in Engine.objects) {
 				foreach (Component c in go.GetComponents<Component> ()) {
-					if (go.activeInHierarchy && type.IsInstanceOfType (c)) {
+					if (type.IsInstanceOfType (c) && go.activeInHierarchy) {
 						return c;
 					}
 				}
@@ -52,9 +52,6 @@ namespace UnityEngine {
 			Engine.objects.Add (this);
 		}
 
-		public bool activeSelf {
-			get { return active; }
-		}
 		public bool activeInHierarchy {
 			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
