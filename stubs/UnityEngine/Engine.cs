@@ -127,12 +127,7 @@ namespace UnityEngine {
 			string name = sceneToLoad;
 			sceneToLoad = null;
 			foreach (GameObject go in objects) {
-				foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour> ()) {
-					if (b.live) {
-						b.live = false;
-						Send (b, "OnDisable");
-					}
-				}
+				go.SetActive (false);
 			}
 			foreach (GameObject go in objects) {
 				go.destroyed = true;
