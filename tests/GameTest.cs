@@ -49,10 +49,11 @@ public abstract class GameTest {
 		Run ("MainUIController OnClickPlay", "MainUIController OnClickGunSelectionPlay", "LevelSelection" + area + " loadLevel", "wait 0.04", "UIController OnCLickLevelStart");
 	}
 	/// <summary>
-	/// The FPS package's part: both waves cleared, two of them with headshots; the win shows 1.5 s later.
+	/// The FPS package's part: both waves cleared, that many enemies with headshots (two meet the
+	/// quota, and the win shows 1.5 s later).
 	/// </summary>
-	protected static void Win () {
-		Run ("set LevelsController levelsHeadshot 2", "set LevelsController wavesEnemy 0", "LevelsController checkIsLevelComplete",
+	protected static void ClearWaves (int headshots = 2) {
+		Run ("set LevelsController levelsHeadshot " + headshots, "set LevelsController wavesEnemy 0", "LevelsController checkIsLevelComplete",
 			"set LevelsController wavesEnemy 0", "LevelsController checkIsLevelComplete", "wait 1.5");
 	}
 }

@@ -87,23 +87,22 @@ public class GameplayTests : GameTest {
 	public void TheBestTimeIsKeptUntilItIsBeaten () {
 		Play (0);
 		Run ("wait 3");
-		Win ();
+		ClearWaves ();
 		Run ("UIController OnCLickHome");
 		Play (0);
 		Run ("wait 5");
-		Win ();
+		ClearWaves ();
 		Assert.Equal (4, PrefsManager.getLevelBestTime (0));
 		Run ("UIController OnCLickHome");
 		Play (0);
-		Win ();
+		ClearWaves ();
 		Assert.Equal (1, PrefsManager.getLevelBestTime (0));
 	}
 
 	[Fact]
 	public void ShortOfTheHeadshotQuotaTheAreaIsLost () {
 		Play (0);
-		Run ("set LevelsController levelsHeadshot 1", "set LevelsController wavesEnemy 0", "LevelsController checkIsLevelComplete",
-			"set LevelsController wavesEnemy 0", "LevelsController checkIsLevelComplete", "wait 2");
+		ClearWaves (1);
 		Assert.Equal ("Take 1 Enemy With Headshot", TextOf ("gameOverMessage"));
 		Assert.Null (Shown ("levelCompleteDialog"));
 	}
@@ -155,7 +154,7 @@ public class GameplayTests : GameTest {
 		Run ("UIController OnCLickWatchVideo", "wait 2");
 		Assert.Null (Shown ("gameOverDialog"));
 		Assert.Equal ("57", TextOf ("hudTimeText"));
-		Win ();
+		ClearWaves ();
 		Assert.Equal ("63 sec", TextOf ("usedTimeText"));
 		// 1 star x 100 + 2 headshots x 100 + 2 friendlies x 50
 		Assert.Equal ("400", TextOf ("CashText"));
@@ -174,7 +173,7 @@ public class GameplayTests : GameTest {
 			File.Delete (old);
 		}
 		Play (0);
-		Win ();
+		ClearWaves ();
 		Run ("ShareChanged Clicked");
 		byte[] png = File.ReadAllBytes (Directory.GetFiles (Application.persistentDataPath, "*.png").Single ());
 		Assert.Equal (new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, png.Take (8));

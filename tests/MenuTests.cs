@@ -161,7 +161,7 @@ public class MenuTests : GameTest {
 		Run ("LevelSelection1 loadLevel");
 		Assert.Contains ("LevelSelection1 is not interactable", Printed);
 		Run ("LevelSelection0 loadLevel", "wait 0.04", "UIController OnCLickLevelStart", "wait 3");
-		Win ();
+		ClearWaves ();
 		Assert.Equal ("4 sec", TextOf ("usedTimeText"));
 		Run ("UIController OnCLickHome", "MainUIController OnClickPlay", "MainUIController OnClickGunSelectionPlay");
 		Assert.Equal ("4 sec", TextOf ("levelTimeText", "LevelSelection0"));
