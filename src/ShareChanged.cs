@@ -33,6 +33,7 @@ public class ShareChanged : MonoBehaviour {
 		screenTexture.Apply();
 
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 		// A second-resolution timestamp keeps file names distinct across shares made in different
 		// seconds.
 		string destination = System.IO.Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss") +".png");
@@ -55,7 +56,7 @@ public class ShareChanged : MonoBehaviour {
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 			// This second setType replaces the text/plain type set above; only the last call takes
 			// effect.
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

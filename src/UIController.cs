@@ -146,6 +146,7 @@ public class UIController : MonoBehaviour {
     public void OnCLickUnPause()
     {
         source.Play();
+        CancelInvoke("timeZero");
         Time.timeScale = 1;
         pauseDialog.SetActive(false);
     }
@@ -164,7 +165,8 @@ public class UIController : MonoBehaviour {
     /// </summary>
     public void OnVideoComplete()
     {
-        // GameOver stopped time; the revived game runs again.
+        // GameOver stopped time, or would a second after it; the revived game runs again.
+        CancelInvoke("timeZero");
         Time.timeScale = 1;
         gameOverDialog.SetActive(false);
         LevelsController.isGameOver = false;
@@ -181,10 +183,10 @@ public class UIController : MonoBehaviour {
 
         else if (_levelController.currentLevel.mode == LevelMode.TimeTrial)
         {
-            // Stores the seconds already spent, then refills the timer to its full levelTime;
-            // LevelComplete adds this back so reported time covers both runs. Example: levelTime
-            // 60, 20 left, gives 40 used before the video.
-            timeUsedBeforeVideo = _levelController.currentLevel.levelTime - _levelController.levelsTime;
+            // Adds the seconds spent since the last refill, then refills the timer to its full
+            // levelTime; LevelComplete adds this back so reported time covers every run. Example:
+            // levelTime 60, 20 left, gives 40 used before the video.
+            timeUsedBeforeVideo += _levelController.currentLevel.levelTime - _levelController.levelsTime;
             _levelController.levelsTime = _levelController.currentLevel.levelTime;
             _levelController.levelsCountDownTime();
         }
@@ -212,6 +214,7 @@ public class UIController : MonoBehaviour {
         {
             AddsManager.Instance.ShowAdds(true);
         }
+        PrefsManager.setCurrentLevel(PrefsManager.getCurrentLevel() + 1);
 
         loading.SetActive(true);
         SceneManager.LoadSceneAsync("Gameplay");
@@ -287,13 +290,12 @@ public class UIController : MonoBehaviour {
 
         levelCompleteDialog.SetActive(true);
 
-        // Unlocks the next level and advances the current level; this runs before the dialog's
-        // Next button reloads Gameplay, which then starts the new level.
+        // Unlocks the next level; the dialog's Next button advances the current level before it
+        // reloads Gameplay, and Replay plays this one again.
         if (PrefsManager.getCurrentLevelStatus(PrefsManager.getCurrentLevel() + 1) != PrefsManager.unLocked)
         {
             PrefsManager.setCurrentLevelStatus(PrefsManager.getCurrentLevel() + 1, PrefsManager.unLocked);
         }
-        PrefsManager.setCurrentLevel(PrefsManager.getCurrentLevel() + 1);
         // Stops time after the dialog shows; the Replay, Next and Home buttons set timeScale back
         // to 1 before loading.
         Invoke("timeZero", 1f);

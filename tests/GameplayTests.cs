@@ -80,7 +80,6 @@ public class GameplayTests : GameTest {
 		Assert.Equal (PrefsManager.completed, PrefsManager.getLevelCompleteStatus (0));
 		Assert.Equal (1, PrefsManager.getLevelBestTime (0));
 		Assert.Equal (PrefsManager.unLocked, PrefsManager.getCurrentLevelStatus (1));
-		Assert.Equal (1, PrefsManager.getCurrentLevel ());
 	}
 
 	[Fact]
@@ -129,18 +128,24 @@ public class GameplayTests : GameTest {
 		Run ("UIController OnCLickUnPause", "wait 2");
 		Assert.Null (Shown ("pauseDialog"));
 		Assert.NotEqual (time, TextOf ("hudTimeText"));
+		// Resumed before time stopped: it stays running.
+		Run ("UIController OnCLickPause", "UIController OnCLickUnPause", "wait 2");
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
 	public void ReplayNextAndHomeLoadTheirScenesAndAskForAnAd () {
 		Play (0);
+		ClearWaves ();
 		UIController first = Find<UIController> ();
 		Run ("UIController OnCLickReplay", "wait 0.04");
 		Assert.True (first == null);
-		Assert.NotNull (Shown ("levelsStartDialog"));
+		Assert.Equal ("Clear the harbour before the clock runs out", TextOf ("startLevelText"));
 		Assert.Contains ("Ads: an interstitial would show (video False)", Printed);
+		Run ("UIController OnCLickLevelStart");
+		ClearWaves ();
 		Run ("UIController OnCLickNextLevel", "wait 0.04");
-		Assert.NotNull (Shown ("levelsStartDialog"));
+		Assert.Equal ("Take your time, and spare the villagers", TextOf ("startLevelText"));
 		Assert.Contains ("Ads: an interstitial would show (video True)", Printed);
 		Run ("UIController OnCLickHome", "wait 0.04");
 		Assert.NotNull (Shown ("mainMenu"));
@@ -154,8 +159,14 @@ public class GameplayTests : GameTest {
 		Run ("UIController OnCLickWatchVideo", "wait 2");
 		Assert.Null (Shown ("gameOverDialog"));
 		Assert.Equal ("57", TextOf ("hudTimeText"));
+		// Killed with 57 left, and the video watched before time stops: the clock runs on, and the
+		// result counts all three runs (60 + 3 + 3).
+		Run ("LevelsController LevelFaild", "wait 1.1");
+		Assert.NotNull (Shown ("gameOverDialog"));
+		Run ("UIController OnCLickWatchVideo", "wait 2");
+		Assert.Equal ("57", TextOf ("hudTimeText"));
 		ClearWaves ();
-		Assert.Equal ("63 sec", TextOf ("usedTimeText"));
+		Assert.Equal ("66 sec", TextOf ("usedTimeText"));
 		// 1 star x 100 + 2 headshots x 100 + 2 friendlies x 50
 		Assert.Equal ("400", TextOf ("CashText"));
 	}

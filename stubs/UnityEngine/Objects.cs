@@ -26,6 +26,9 @@ namespace UnityEngine {
 		public override string ToString () {
 			return name;
 		}
+		public static void Destroy (Object obj) {
+			obj.destroyed = true;
+		}
 		public static Object FindObjectOfType (Type type) {
 			foreach (GameObject go in Engine.objects) {
 				foreach (Component c in go.GetComponents<Component> ()) {
@@ -166,6 +169,9 @@ namespace UnityEngine {
 
 		public void Invoke (string methodName, float time) {
 			Engine.pending.Add (new Engine.Call { owner = this, method = methodName, due = Engine.now + time, frame = Engine.frameCount });
+		}
+		public void CancelInvoke (string methodName) {
+			Engine.pending.RemoveAll (c => c.owner == this && c.method == methodName);
 		}
 		public void StartCoroutine (IEnumerator routine) {
 			Engine.Call c = new Engine.Call { owner = this, routine = routine };
