@@ -105,8 +105,7 @@ public class PrefsManager : MonoBehaviour {
 	/// Adds to the current count; with nothing saved, the count starts from 3.
 	/// </summary>
 	public static void setGrenadesAmount(int amount){
-		int tempAmunt = getGrenadesAmount () + amount;
-		PlayerPrefs.SetInt ("Grenades", tempAmunt);
+		PlayerPrefs.SetInt ("Grenades", getGrenadesAmount () + amount);
 		PlayerPrefs.Save ();
 	}
 	public static int getGrenadesAmount(){
