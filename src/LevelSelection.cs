@@ -53,7 +53,7 @@ public class LevelSelection : MonoBehaviour
     void Start()
     {
         // levelNo is zero-based, so levelNo 0 shows "AREA # 1".
-        levelTxt.text = "AREA # " + (levelNo+1).ToString() + string.Empty;
+        levelTxt.text = "AREA # " + (levelNo+1).ToString();
         
         if (PrefsManager.getCurrentLevelStatus(levelNo) != (PrefsManager.unLocked))
         {
